@@ -29,6 +29,10 @@ namespace NaturalSelection
         int screenHeight = 720;
         float m_Timer = 0.0f;
         /// <summary>
+        /// Step counter of the DNA and cell model, which stamps births and log lines with it.
+        /// </summary>
+        public static int steps = 0;
+        /// <summary>
         /// The water reflection effect is the likely user of this strength value, though that use
         /// is not shown here.
         /// </summary>
