@@ -72,9 +72,9 @@ namespace NaturalSelection
                     player.menuItem = 1;
                 }
 
-                // Only the pad state is carried over here. The keyboard state is updated by
-                // whichever state block runs later in the same frame.
+                // No other block runs while paused, so both states are carried over here.
                 lastPadState = currentPadState;
+                lastKeyState = currentKeyState;
             }
 
            
@@ -137,12 +137,13 @@ namespace NaturalSelection
                 if (player.menuColor.A > 250) player.menuColor.A = 255;
 
                 // Menu 0 is the press-start screen. Whichever of the four pads presses Start
-                // becomes controllingPlayer, and all later input reads that pad only.
+                // becomes controllingPlayer, and all later input reads that pad only. Enter does
+                // the same for player one.
                 if(player.menu == 0)
                 {
                     for (PlayerIndex i = PlayerIndex.One; i <= PlayerIndex.Four; i++)
                     {
-                        if (GamePad.GetState(i).Buttons.Start == ButtonState.Pressed)
+                        if (GamePad.GetState(i).Buttons.Start == ButtonState.Pressed || (i == PlayerIndex.One && currentKeyState.IsKeyDown(Keys.Enter)))
                         {
                             player.menu = 1;
                             FXmenuSelect.Play();
@@ -884,6 +885,8 @@ namespace NaturalSelection
                 ///Update bubbles in the game
                 createBubbles();
                 updateBubbles();
+                // The bubbles' trails are aged here too, or they pile up while the menus are open.
+                updateAfterEffect();
                 updateBlood();
 
                 // Update the fishies
@@ -1274,7 +1277,7 @@ namespace NaturalSelection
 
                 if (player.isAlive == true)
                 {
-                    if (currentPadState.ThumbSticks.Left.Y > 0.2 || currentKeyState.IsKeyDown(Keys.Right))
+                    if (currentPadState.ThumbSticks.Left.Y > 0.2 || currentKeyState.IsKeyDown(Keys.Up))
                     {
                         player.frame += 1;
                     }
@@ -1286,7 +1289,7 @@ namespace NaturalSelection
                         }
                     }
 
-                    if (currentPadState.ThumbSticks.Left.Y < -0.2 || currentKeyState.IsKeyDown(Keys.Left))
+                    if (currentPadState.ThumbSticks.Left.Y < -0.2 || currentKeyState.IsKeyDown(Keys.Down))
                     {
                         player.frame += 1;
                     }
@@ -2270,7 +2273,7 @@ namespace NaturalSelection
                 GamePadState currentPadState = GamePad.GetState(controllingPlayer);
                 KeyboardState currentKeyState = Keyboard.GetState();
 
-                if ((currentPadState.IsButtonDown(Buttons.A) && lastPadState.IsButtonUp(Buttons.A)))
+                if ((currentPadState.IsButtonDown(Buttons.A) && lastPadState.IsButtonUp(Buttons.A)) || (currentKeyState.IsKeyDown(Keys.Space) && lastKeyState.IsKeyUp(Keys.Space)))
                 {
                     FXmenuSelect.Play();
                     player.GameState = "Menu";

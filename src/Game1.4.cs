@@ -269,7 +269,6 @@ namespace NaturalSelection
             if (rand == 10)
             {
                 shark = new Shark();
-                shark.points = 20;
                 // Next(1, 3) returns only 1 (enters left, swims right) or 2 (enters right, swims
                 // left).
                 shark.direction = randomizer.Next(1, 3);

@@ -25,9 +25,13 @@ namespace NaturalSelection.Tests
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
             Game = new Game1();
+            Game.IsFixedTimeStep = false;
+            SetField("randomizer", new Random(7));
             typeof(Keyboard).GetMethod("SetKeys", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { keys });
             Game.RunOneFrame();
         }
+
+        public string SaveFile { get { return Path.Combine(DataHome, "NaturalSelection", "savegame.sav"); } }
 
         public Player Player { get { return Field<Player>("player"); } }
 
@@ -43,9 +47,17 @@ namespace NaturalSelection.Tests
             typeof(Game1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Game, value);
         }
 
+        /// <summary>
+        /// Runs one update a frame. Drawing takes most of a frame's time on a software display, so
+        /// only the last frame of each call is drawn.
+        /// </summary>
         public void Frames(int count)
         {
-            for (int i = 0; i < count; i++) Game.RunOneFrame();
+            for (int i = 0; i < count; i++)
+            {
+                if (i < count - 1) Game.SuppressDraw();
+                Game.RunOneFrame();
+            }
         }
 
         /// <summary>
@@ -79,6 +91,39 @@ namespace NaturalSelection.Tests
             Player.menu = 1;
             Player.menuItem = 1;
             Frames(25);
+        }
+
+        /// <summary>
+        /// Starts a New Campaign from the main menu with keys, as a player does, and returns once
+        /// play has begun.
+        /// </summary>
+        public void NewCampaign()
+        {
+            MainMenu();
+            Press(22, Keys.Space);
+            Press(22, Keys.Space);
+            Press(22, Keys.Space);
+            Press(22, Keys.Space);
+        }
+
+        /// <summary>
+        /// Returns what the game wrote to the console while the action ran: the stand-in's
+        /// message boxes.
+        /// </summary>
+        public string ConsoleDuring(Action action)
+        {
+            TextWriter console = Console.Out;
+            StringWriter written = new StringWriter();
+            Console.SetOut(written);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return written.ToString();
         }
 
         public void Dispose()
