@@ -12,16 +12,20 @@ namespace Microsoft.Xna.Framework.Storage
     {
         static readonly StorageDevice device = new StorageDevice();
 
+        /// <summary>
+        /// Each call gets a task of its own, since the game closes the wait handle of the result.
+        /// </summary>
         public static IAsyncResult BeginShowSelector(AsyncCallback callback, object state)
         {
-            IAsyncResult result = Task.FromResult(state);
-            if (callback != null) callback(result);
-            return result;
+            TaskCompletionSource<StorageDevice> selected = new TaskCompletionSource<StorageDevice>(state);
+            selected.SetResult(device);
+            if (callback != null) callback(selected.Task);
+            return selected.Task;
         }
 
         public static StorageDevice EndShowSelector(IAsyncResult result)
         {
-            return device;
+            return ((Task<StorageDevice>)result).Result;
         }
 
         public IAsyncResult BeginOpenContainer(string displayName, AsyncCallback callback, object state)
