@@ -28,8 +28,14 @@ namespace NaturalSelection.Tests
             Game.IsFixedTimeStep = false;
             SetField("randomizer", new Random(7));
             typeof(Keyboard).GetMethod("SetKeys", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { keys });
-            Game.RunOneFrame();
+            Frames(30);
+            StartScreen = Player.GameState + " " + Player.menu;
         }
+
+        /// <summary>
+        /// The state and menu the game stood on after its first frames, before any test ran.
+        /// </summary>
+        public readonly string StartScreen;
 
         public string SaveFile { get { return Path.Combine(DataHome, "NaturalSelection", "savegame.sav"); } }
 

@@ -17,9 +17,7 @@ namespace NaturalSelection.Tests
         [Fact]
         public void GameStartsOnPressStartScreenWithItsContent()
         {
-            fx.Frames(30);
-            Assert.Equal("Menu", fx.Player.GameState);
-            Assert.Equal(0, fx.Player.menu);
+            Assert.Equal("Menu 0", fx.StartScreen);
             Assert.NotNull(fx.Field<SpriteFont>("spriteFont1"));
             Assert.NotNull(fx.Field<Effect>("effectPost").Parameters["fTimer"]);
             Assert.NotNull(fx.Field<Song>("SONGsharkAttack"));
