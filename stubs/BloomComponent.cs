@@ -7,7 +7,7 @@ namespace NaturalSelection
 {
     public class BloomComponent : DrawableGameComponent
     {
-        public enum IntermediateBuffer { PreBloom, BlurredHorizontally, BlurredBothWays, FinalResult }
+        public enum IntermediateBuffer { FinalResult }
 
         public BloomSettings Settings { get; set; }
 

@@ -16,7 +16,7 @@ namespace Microsoft.Xna.Framework.GamerServices
         }
     }
 
-    public enum MessageBoxIcon { None, Error, Warning, Alert }
+    public enum MessageBoxIcon { Warning }
 
     public static class Guide
     {
