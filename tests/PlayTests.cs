@@ -297,12 +297,8 @@ namespace NaturalSelection.Tests
         [Fact]
         public void WinningTheLastLevelShowsTheWinScreenWhichSpaceLeaves()
         {
-            fx.MainMenu();
+            Play();
             Guide.SimulateTrialMode = false;
-            fx.Press(22, Keys.Space);
-            fx.Press(22, Keys.Space);
-            fx.Press(22, Keys.Space);
-            fx.Press(22, Keys.Space);
             fx.SaveData.level = fx.Player.numberOfLevels;
             fx.Player.progress = 100;
             fx.Frames(1);
