@@ -750,9 +750,9 @@ namespace NaturalSelection
 
                     result.AsyncWaitHandle.Close();
 
-                    // Whether the write succeeds or throws, the same new round starts: the clock
-                    // as the caller set it (300 seconds for a new campaign, 240 after a won
-                    // level), lists cleared, and plants respawned.
+                    // Whether the write succeeds or throws, the same new round starts: 240 seconds
+                    // on the clock, lists cleared, and plants respawned.
+                    player.timerNormalSeconds = 240;
                     player.timerNormalSplits = 0;
                     player.savingGame = false;
                     player.GameState = "Gameplay";
@@ -762,6 +762,7 @@ namespace NaturalSelection
                 }
                 catch
                 {
+                    player.timerNormalSeconds = 240;
                     player.timerNormalSplits = 0;
                     player.savingGame = false;
                     player.GameState = "Gameplay";

@@ -56,9 +56,9 @@ namespace NaturalSelection.Tests
             Assert.Equal("Gameplay", fx.Player.GameState);
             Assert.Equal("Timed", fx.Player.GameType);
             Assert.Equal(0, fx.Player.progress);
-            Assert.Equal(300, fx.Player.timerNormalSeconds);
+            Assert.Equal(240, fx.Player.timerNormalSeconds);
             fx.Frames(60);
-            Assert.Equal(299, fx.Player.timerNormalSeconds);
+            Assert.Equal(239, fx.Player.timerNormalSeconds);
         }
 
         [Fact]
