@@ -78,8 +78,9 @@ namespace NaturalSelection
                 Vector2 perpC = this.Center + dotProductVec_Turtle * currentVelDir;
                 Vector2 perpTurtle = turtle.Center - perpC;
                 float perpTurtlelength = perpTurtle.Length();
-                // Divides by zero when the turtle sits exactly on the centre line.
-                perpTurtle = perpTurtle / perpTurtlelength;
+                // On the centre line itself any sideways direction will do, so the left one is
+                // taken rather than dividing by zero.
+                perpTurtle = perpTurtlelength > 0 ? perpTurtle / perpTurtlelength : new Vector2(-currentVelDir.Y, currentVelDir.X);
 
                 // The left-direction projection results are computed but never used in the push
                 // below.
@@ -122,7 +123,7 @@ namespace NaturalSelection
                     Vector2 perpC = this.Center + dotProductVec_Turtle * currentVelDir;
                     Vector2 perpTurtle = fish[i].Center - perpC;
                     float perpTurtlelength = perpTurtle.Length();
-                    perpTurtle = perpTurtle / perpTurtlelength; //This is going to get in case I need the direction
+                    perpTurtle = perpTurtlelength > 0 ? perpTurtle / perpTurtlelength : new Vector2(-currentVelDir.Y, currentVelDir.X); //This is going to get in case I need the direction
 
                     Vector2 velDir = this.VelocityDirection;
                     Vector2 leftVelDir = new Vector2(-velDir.Y, velDir.X);

@@ -191,13 +191,13 @@ namespace NaturalSelection
             if (dif < 0)
             {
                 dif = Math.Abs(dif);
-                smallerDna = otherDna;
-                longerDna = this;
+                smallerDna = this;
+                longerDna = otherDna;
             }
             else
             {
-                smallerDna = this;
-                longerDna = otherDna;
+                smallerDna = otherDna;
+                longerDna = this;
             }
 
             int difCount = 0;

@@ -186,7 +186,7 @@ namespace NaturalSelection
 
             return posneg;
         }
-        public bool nearIsland(XNACS1Circle island)
+        public virtual bool nearIsland(XNACS1Circle island)
         {
             Vector2 islandFishVector = (this.Center - island.Center);
             float islandFishVector_length = islandFishVector.Length();

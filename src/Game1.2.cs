@@ -1472,7 +1472,7 @@ namespace NaturalSelection
 
                         if (player.timerSurvivalSeconds > 59)
                         {
-                            player.timerSurvivalSeconds = 0;
+                            player.timerSurvivalSeconds -= 60;
                             player.timerSurvivalMinutes ++;
                         }
 

@@ -314,8 +314,8 @@ namespace NaturalSelection
                     //Player going left
                     if (player.direction == 2)
                     {
-                        if (player.position.X - player.scale * 150 > tempShark.position.X) tempShark.position.X -= 2;
-                        if (player.position.X - player.scale * 150 < tempShark.position.X) tempShark.position.X += 2;
+                        if (player.position.X - player.scale * 150 > tempShark.position.X) tempShark.position.X += 2;
+                        if (player.position.X - player.scale * 150 < tempShark.position.X) tempShark.position.X -= 2;
                         if (player.position.Y > tempShark.position.Y) tempShark.position.Y += 2;
                         if (player.position.Y < tempShark.position.Y) tempShark.position.Y -= 2;
                     }

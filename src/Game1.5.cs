@@ -83,11 +83,11 @@ namespace NaturalSelection
                     {
                         if (player.position.X - (player.scale * 150) > thisEnemyFish.position.X) //  <- target ->
                         {
-                            thisEnemyFish.position.X -= 5;
+                            thisEnemyFish.position.X += 5;
                         }
                         if (player.position.X - (player.scale * 150) < thisEnemyFish.position.X)  //  <- target ->
                         {
-                            thisEnemyFish.position.X += 5;
+                            thisEnemyFish.position.X -= 5;
                         }
                         if (player.position.Y > thisEnemyFish.position.Y) //target below
                         {
@@ -148,9 +148,9 @@ namespace NaturalSelection
                             thisEnemyFish.direction = 3;
                             thisEnemyFish.frame = 1;
                         }
-                        // Subtracting a value from Next(-400, -100) adds 100 to 399 units, so this
-                        // target also lies ahead of the fish's current X.
-                        thisEnemyFish.targetLocation = new Vector2(thisEnemyFish.position.X - randomizer.Next(-400, -100), screenHeight / 2);
+                        // Adding a value from Next(-400, -100) puts this target 101 to 400 units
+                        // to the left of the fish, away from the player.
+                        thisEnemyFish.targetLocation = new Vector2(thisEnemyFish.position.X + randomizer.Next(-400, -100), screenHeight / 2);
                         thisEnemyFish.speed.X = -thisEnemyFish.maxSpeed;
                     }
                 }
@@ -731,7 +731,7 @@ namespace NaturalSelection
                 try
                 {
                     IAsyncResult containerResult = device.BeginOpenContainer(containerName, null, null);
-                    result.AsyncWaitHandle.WaitOne();
+                    containerResult.AsyncWaitHandle.WaitOne();
                     StorageContainer container = device.EndOpenContainer(containerResult);
 
                     // Any earlier save is removed first, so the file holds only the new data.
@@ -748,7 +748,7 @@ namespace NaturalSelection
 
                     container.Dispose();
 
-                    result.AsyncWaitHandle.Close();
+                    containerResult.AsyncWaitHandle.Close();
 
                     // Whether the write succeeds or throws, the same new round starts: 240 seconds
                     // on the clock, lists cleared, and plants respawned.

@@ -31,12 +31,12 @@ namespace NaturalSelection
                     IAsyncResult r;
                     r = device.BeginOpenContainer(containerName, null, null);
 
-                    result.AsyncWaitHandle.WaitOne();
+                    r.AsyncWaitHandle.WaitOne();
 
                     StorageContainer container;
                     container = device.EndOpenContainer(r);
 
-                    result.AsyncWaitHandle.Close();
+                    r.AsyncWaitHandle.Close();
 
                     // With no save file, saveData keeps its current value and picks the level
                     // sound and music below.
@@ -49,11 +49,17 @@ namespace NaturalSelection
                         XmlSerializer serializer;
                         serializer = new XmlSerializer(typeof(SaveData));
                         // The stored data replaces saveData, so its level drives the sound and
-                        // music below.
-                        saveData = (SaveData)serializer.Deserialize(stream);
-
-                        stream.Close();
-                        container.Dispose();
+                        // music below. A file that cannot be read still closes the stream and
+                        // container before the catch below starts the round.
+                        try
+                        {
+                            saveData = (SaveData)serializer.Deserialize(stream);
+                        }
+                        finally
+                        {
+                            stream.Close();
+                            container.Dispose();
+                        }
 
                         // A fresh timed round of 240 seconds (four minutes) starts at evolution
                         // level 1 and scale 0.2, whatever level was saved.
@@ -98,6 +104,7 @@ namespace NaturalSelection
                     {
                         if (container.FileExists(filename) == false)
                         {
+                            container.Dispose();
 
                             player.loadingGame = false;
                             player.isAlive = true;

@@ -39,10 +39,9 @@ namespace NaturalSelection
         }
 
         /// <summary>
-        /// Hides rather than overrides, so Fish.update, which calls nearIsland on a Fish, still
-        /// uses the 3-unit margin.
+        /// Overrides Fish.nearIsland, so Fish.update uses this 10-unit margin for a gold fish.
         /// </summary>
-        public new bool nearIsland(XNACS1Circle island)
+        public override bool nearIsland(XNACS1Circle island)
         {
             Vector2 islandFishVector = (this.Center - island.Center);
             float islandFishVector_length = islandFishVector.Length();

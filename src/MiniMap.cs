@@ -999,8 +999,8 @@ namespace NaturalSelection
         //resets the minimap to match the new boards
         public void reset(XNACS1Circle[] islands, int islandNum, Fish[] fish, int fishNum, Powerup[] powerups, int powerupNum, Boat[] boats, int boatNum, int pirateNum, Shark[] sharks, int sharkNum)
         {
-            // The hidden kinds are rebuilt as hidden, whatever the current mode is.
-            showAll = false;
+            // The hidden kinds are rebuilt shown in exploded mode and hidden otherwise.
+            showAll = explode;
             //removes the previous fish and moves them off the screen
             for (int i = 0; i < fishNumber; i++)
             {

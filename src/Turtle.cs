@@ -22,7 +22,7 @@ namespace NaturalSelection
         private XNACS1Rectangle neck;
         private float headRadius;
         private float neckThickness;
-        private float count;
+        private int count;
         private float speedLimit;          // to be adjusted by turtle holding power ups
         private int powerupCounter = 0;
         private Nest theNest;
@@ -245,8 +245,7 @@ namespace NaturalSelection
                 stretchInterval--;
                 if (stretchInterval <= 0)
                 {
-                    // The neck is hidden once the stretch ends, but it is never added back to the
-                    // draw set in this class.
+                    // The neck is hidden once the stretch ends; extendHead shows it again.
                     neck.RemoveFromAutoDrawSet();
                 }
             }
@@ -289,6 +288,7 @@ namespace NaturalSelection
             {
                 XNACS1Base.PlayACue("Stretch");
                 stretchInterval = stretchConstant;         // start the action "retracting the head"
+                neck.AddToAutoDrawSet();
             }
         }
         private void orientNeck()

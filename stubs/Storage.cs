@@ -12,9 +12,6 @@ namespace Microsoft.Xna.Framework.Storage
     {
         static readonly StorageDevice device = new StorageDevice();
 
-        /// <summary>
-        /// Each call gets a task of its own, since the game closes the wait handle of the result.
-        /// </summary>
         public static IAsyncResult BeginShowSelector(AsyncCallback callback, object state)
         {
             TaskCompletionSource<StorageDevice> selected = new TaskCompletionSource<StorageDevice>(state);
@@ -28,6 +25,9 @@ namespace Microsoft.Xna.Framework.Storage
             return ((Task<StorageDevice>)result).Result;
         }
 
+        /// <summary>
+        /// Each call gets a task of its own, since the game closes the wait handle of the result.
+        /// </summary>
         public IAsyncResult BeginOpenContainer(string displayName, AsyncCallback callback, object state)
         {
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), displayName);

@@ -85,6 +85,46 @@ namespace NaturalSelection.Tests
         }
 
         [Fact]
+        public void PreyEatenFacingLeftIsDrawnIntoTheMouth()
+        {
+            Play();
+            fx.Player.direction = 2;
+            fx.Player.scale = 0.65f;
+            fx.Player.speed = Vector2.Zero;
+            fx.Player.isInvulnerable = true;
+            fx.Player.invulnerabilityTimer = 0;
+            Vector2 mouth = fx.Player.position - new Vector2(fx.Player.scale * 190, 0);
+            EnemyFish fish = FishWithMouthAt(2, mouth);
+            fish.position = mouth;
+            Shark shark = new Shark();
+            shark.direction = 1;
+            shark.speed = 0;
+            shark.position = mouth;
+            Sharks.Add(shark);
+
+            fx.Frames(8);
+
+            Assert.True(fish.isEaten);
+            Assert.True(shark.isEaten);
+            float target = fx.Player.position.X - fx.Player.scale * 150;
+            Assert.InRange(fish.position.X, target - 5, target + 5);
+            Assert.InRange(shark.position.X, target - 12, target);
+        }
+
+        [Fact]
+        public void SmallFishLockedOnFleesAwayFromThePlayer()
+        {
+            Play();
+            EnemyFish fish = FishWithMouthAt(1, fx.Player.position - new Vector2(200, 0));
+            fish.reactTimer = fish.reactThreshold;
+
+            fx.Frames(1);
+
+            Assert.True(fish.targetLocation.X < fish.position.X);
+            Assert.Equal(3, fish.direction);
+        }
+
+        [Fact]
         public void LargerFishAndSharksKillAndSpaceRespawnsWithALifeLess()
         {
             Play();
