@@ -539,7 +539,6 @@ namespace NaturalSelection
             {
                 if (thisMessage.type == 3 || thisMessage.type == 4 || thisMessage.type == 5)
                 {
-                    thisMessage.timer++;
                     if (thisMessage.timer > 100) myMessageDeleteList.Add(thisMessage);
                     thisMessage.rotation = randomizer.Next(-10, 10) / 100f;
                 }
