@@ -750,7 +750,8 @@ namespace NaturalSelection
                     containerResult.AsyncWaitHandle.Close();
 
                     // Whether the write succeeds or throws, the same new round starts: 240 seconds
-                    // on the clock, lists cleared, and plants respawned.
+                    // on the clock, lists cleared, and plants respawned. A failed write is also told
+                    // to the player in a message box.
                     player.timerNormalSeconds = 240;
                     player.timerNormalSplits = 0;
                     player.savingGame = false;
@@ -768,6 +769,13 @@ namespace NaturalSelection
                     clearLists();
                     createMessage(1, new Vector2(0, 0));
                     createPlants(1000);
+
+                    if (!Guide.IsVisible)
+                    {
+                        List<string> buttons = new List<string>();
+                        buttons.Add("OK");
+                        Guide.BeginShowMessageBox("Save Failed", "The Game Could Not Be Saved.", buttons, 0, MessageBoxIcon.Warning, null, null);
+                    }
                 }
             }
             // Also runs when no device was chosen, so the save flag never stays set.
